@@ -85,7 +85,7 @@ public static class StPlayer {
 	// Called when player level up
 	static void LevelUp () {
 
-		slot0.lvl = slot0.lvl+1;
+		slot0.lvl = (byte)(slot0.lvl+1);
         slot3.tStats++;
         StSaveLoad.Save(Slot.Stats, true);
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AssetSound : AssetBase
+{
+    public AudioClip clip;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class SingleEventTrigger : MonoBehaviour {
+
+    public List<EventDelegate> onCall = new List<EventDelegate>();
+
+    public void OnCall() {
+        EventDelegate.Execute(onCall);
+    }
+}

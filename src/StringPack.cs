@@ -1,0 +1,4 @@
+public class StringPack : BasePack
+{
+    public string data = string.Empty;
+}
