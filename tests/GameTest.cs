@@ -40,6 +40,18 @@ public abstract class GameTest : IDisposable {
         return Commands.Find(name).GetComponent<UILabel>().text;
     }
 
+    protected static GameObject PlayerCar() {
+        return MnLevel.ins.avatarObject[StGoogleMulti.myNetworkOrder];
+    }
+
+    /// <summary>
+    /// An offline drift race, past its warm-up.
+    /// </summary>
+    protected static void StartRace() {
+        Run("click OfflineDrift", "click Ready");
+        Host.Wait(7);
+    }
+
     protected static void Run(params string[] commands) {
         foreach (string command in commands) {
             Commands.Run(command);
