@@ -157,6 +157,17 @@ public static class Commands {
                 Console.WriteLine("  " + go.name + ": " + list.value);
             }
         }
+        if (MnLevel.ins) {
+            for (int i = 0; i < MnLevel.ins.avatarObject.Length; i++) {
+                GameObject car = MnLevel.ins.avatarObject[i];
+                if (car) {
+                    Engine engine = car.GetComponent<Engine>();
+                    Console.WriteLine("  car " + i + (i == StGoogleMulti.myNetworkOrder ? " (you)" : "") + ": at " + car.transform.position
+                        + " velocity " + car.rigidbody.velocity + " gas " + engine.gas + " steer " + engine.steer.ToString("F2", CultureInfo.InvariantCulture)
+                        + " gear " + engine.gear + " rpm " + engine.curEngineRPM.ToString("F0", CultureInfo.InvariantCulture));
+                }
+            }
+        }
         string[] buttons = Host.SceneObjects()
             .Where(g => g.activeInHierarchy && (g.GetComponent<UIButton>() || g.GetComponent<UIButtonMessage>()))
             .Select(g => g.GetComponentInChildren<UILabel>() ? g.GetComponentInChildren<UILabel>().text : g.name)
