@@ -1,8 +1,10 @@
 using UnityEngine;
 using GooglePlayGames.BasicApi.Multiplayer;
+using GooglePlayGames;
 
 /// <summary>
-/// Room callbacks are left empty; only received messages are acted on.
+/// A connected room starts the online race and leaving it ends the online state; received
+/// messages are acted on.
 /// </summary>
 public class GoogleMultiListener : RealTimeMultiplayerListener {
 
@@ -13,12 +15,24 @@ public class GoogleMultiListener : RealTimeMultiplayerListener {
 
     public void OnRoomConnected(bool success)
     {
-
+        if (success)
+        {
+            StGoogleMulti.isInRoom = true;
+            StGoogleMulti.participants = PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants();
+            StGoogleMulti.myNetworkOrder = (byte)StGoogleMulti.participants.IndexOf(PlayGamesPlatform.Instance.RealTime.GetSelf());
+            MnGame.ins.isOnlineRace = true;
+            MnGame.ins.SetDriftMode();
+        }
+        else
+        {
+            MnPopup.ins.CheckConnection();
+        }
     }
 
     public void OnLeftRoom()
     {
-
+        StGoogleMulti.isInRoom = false;
+        MnGame.ins.isOnlineRace = false;
     }
 
     public void OnPeersConnected(string[] participantIds)

@@ -38,10 +38,13 @@ public class MnDriftBoard : MonoBehaviour {
 
     #region Rest Functions
     /// <summary>
-    /// Labels are refreshed only when the window opens.
+    /// Labels are refreshed and their rewards granted only when the window opens.
     /// </summary>
     public void SetActive(bool active) {
         if (active) {
+            StPlayer.AddExp(exp);
+            StPlayer.AddCredits(CreditType.Money, money);
+            StPlayer.AddCredits(CreditType.Cristal, cristal);
             expLabel.text = exp.ToString() + "Exp";
             moneyLabel.text = money.ToString() + "#$";
             cristalLabel.text = cristal.ToString() + "##";

@@ -91,7 +91,7 @@ public class MnGarageUI : MonoBehaviour {
         ins.lastBasePrice = asset.price;
 
         // Only mechanical assets carry stat bonuses; other assets clear the labels.
-        if (asset.GetType().IsSubclassOf(typeof(AssetMecanic))) {
+        if (asset is AssetMecanic) {
             SetBonusLabels(((AssetMecanic)asset).bonusStats);
         }
         else {

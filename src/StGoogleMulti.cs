@@ -54,6 +54,8 @@ public static class StGoogleMulti
 
         PlayGamesPlatform.Activate();
 
+        PlayGamesPlatform.Instance.RegisterInvitationDelegate(InvitationListener.OnInvitationReceived);
+
         // Silent sign-in runs at startup without UI; Login shows the sign-in prompt.
         SilentLogin();
 

@@ -73,9 +73,8 @@ public static class UsePack
                 StOnlineControls.OnlineGear((BytePack)pack);
                 break;
 
-            // Received resets have no effect here.
             case AvatarFunctions.ResetCar:
-
+                StOnlineControls.OnlineResetCar((FunctionPack)pack);
                 break;
 
             case AvatarFunctions.Horn:
