@@ -523,7 +523,6 @@ public static class Scenes {
         controlUI.multiLabel = Label("Multiplier", controlUI.driftUI);
         controlUI.driftEndLabel = Label("DriftEnd", controlUI.driftUI);
         controlUI.driftEndAnim = controlUI.driftUI.AddComponent<SingleEventTrigger>();
-        controlUI.driftEndAnim.onCall = new List<EventDelegate>();
         EventDelegate.Add(controlUI.driftEndAnim.onCall, () => controlUI.driftEndLabel.gameObject.SetActive(true));
         controlUI.driftColors = new Color[] { Color.red, Color.white, Color.green, Color.blue, Color.yellow };
 

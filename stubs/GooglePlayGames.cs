@@ -30,9 +30,8 @@ namespace GooglePlayGames.BasicApi.Multiplayer
     public class Participant : IComparable<Participant>
     {
         public string ParticipantId { get; }
-        public string DisplayName { get; }
 
-        public Participant(string id, string displayName) { ParticipantId = id; DisplayName = displayName; }
+        public Participant(string id) { ParticipantId = id; }
         public int CompareTo(Participant other) => string.CompareOrdinal(ParticipantId, other.ParticipantId);
     }
 
@@ -43,7 +42,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         public List<byte[]> sent = new List<byte[]>();
 
         readonly PlayGamesPlatform platform;
-        readonly Participant self = new Participant("player", "You");
+        readonly Participant self = new Participant("player");
         List<Participant> room;
         RealTimeMultiplayerListener roomListener;
 
@@ -65,7 +64,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
                 listener.OnRoomConnected(false);
                 return;
             }
-            room = new List<Participant> { self, new Participant("opponent", "Opponent") };
+            room = new List<Participant> { self, new Participant("opponent") };
             roomListener = listener;
             Debug.Log("RealTime " + how + ": room with You and Opponent");
             listener.OnRoomConnected(true);

@@ -4,7 +4,6 @@ namespace UnityEngine {
 
     public static class Application {
         public static int loadedLevel { get; internal set; } = -1;
-        public static string loadedLevelName { get; internal set; }
         public static int targetFrameRate;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>Set by the host; PlayerPrefs saves here.</summary>

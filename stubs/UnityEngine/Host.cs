@@ -45,8 +45,6 @@ namespace UnityEngine {
 
         public static void SetTilt(Vector3 acceleration) => Input.acceleration = acceleration;
 
-        public static void Seed(int seed) => Random.rng = new System.Random(seed);
-
         /// <summary>Every live scene object, roots and children, active or not, in creation order.</summary>
         public static IEnumerable<GameObject> SceneObjects() => World.all.FindAll(g => !g.destroyed && g.inScene);
 
@@ -81,7 +79,6 @@ namespace UnityEngine {
             Input.acceleration = Vector3.zero;
             Time.time = Time.deltaTime = 0;
             Application.loadedLevel = -1;
-            Application.loadedLevelName = null;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             hasQuit = false;
             PlayerPrefs.data = null;
@@ -277,7 +274,6 @@ namespace UnityEngine {
                 }
             }
             Application.loadedLevel = level.index;
-            Application.loadedLevelName = level.name;
             bool nested = building;
             building = true;
             try {

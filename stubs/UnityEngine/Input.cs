@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, A = 97, D = 100, R = 114, S = 115, W = 119 }
+    public enum KeyCode { Space = 32, R = 114, S = 115, W = 119 }
 
     public static class Input {
         internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();

@@ -9,13 +9,9 @@ namespace UnityEngine {
     public class AudioSource : Behaviour {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
-        public float pitch = 1f;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class Renderer : Component {
@@ -41,7 +37,6 @@ namespace UnityEngine {
         public void SetColor(string propertyName, Color value) => colors[propertyName] = value;
         public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out Color c) ? c : default(Color);
         public void SetFloat(string propertyName, float value) => floats[propertyName] = value;
-        public float GetFloat(string propertyName) => floats.TryGetValue(propertyName, out float f) ? f : 0f;
     }
 
     public static class Debug {

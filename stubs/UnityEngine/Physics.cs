@@ -13,7 +13,6 @@ namespace UnityEngine {
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float mass = 1f;
-        public float drag;
         public float angularDrag = 0.05f;
         public bool useGravity = true;
         public bool isKinematic;
@@ -27,16 +26,9 @@ namespace UnityEngine {
     }
 
     public struct JointSpring {
-        public float spring;
-        public float damper;
-        public float targetPosition;
     }
 
     public struct WheelFrictionCurve {
-        public float extremumSlip;
-        public float extremumValue;
-        public float asymptoteSlip;
-        public float asymptoteValue;
         public float stiffness;
     }
 
@@ -45,7 +37,6 @@ namespace UnityEngine {
 
     public class WheelCollider : Collider {
         public float mass = 1f;
-        public float radius = 0.5f;
         public float suspensionDistance = 0.1f;
         public JointSpring suspensionSpring;
         public WheelFrictionCurve forwardFriction;
@@ -58,7 +49,5 @@ namespace UnityEngine {
 
     /// <summary>Handed to OnCollisionEnter by the host.</summary>
     public class Collision {
-        public GameObject gameObject;
-        public Vector3 relativeVelocity;
     }
 }
