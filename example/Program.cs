@@ -93,7 +93,7 @@ public static class Commands {
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
-    static GameObject PlayerCar() {
+    public static GameObject PlayerCar() {
         return MnLevel.ins.avatarObject[StGoogleMulti.myNetworkOrder];
     }
 

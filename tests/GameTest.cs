@@ -40,10 +40,6 @@ public abstract class GameTest : IDisposable {
         return Commands.Find(name).GetComponent<UILabel>().text;
     }
 
-    protected static GameObject PlayerCar() {
-        return MnLevel.ins.avatarObject[StGoogleMulti.myNetworkOrder];
-    }
-
     /// <summary>
     /// An offline drift race, past its warm-up.
     /// </summary>

@@ -14,7 +14,7 @@ public class RaceTests : GameTest {
         AvatarController bot = MnLevel.ins.avatarController[1 - me];
         Assert.True(MnLevel.ins.avatarController[me].isMine);
         Assert.True(bot.GetComponent<BotControl>().enabled);
-        Assert.Equal("COUPE", PlayerCar().GetComponentInChildren<BodyBuilder>().GetComponent<AssetBase>().assetName);
+        Assert.Equal("COUPE", Commands.PlayerCar().GetComponentInChildren<BodyBuilder>().GetComponent<AssetBase>().assetName);
         Assert.Equal(MnPlayer.ins.botSlot5.idTable.Get(0).GetValue(0), bot.GetComponentInChildren<BodyBuilder>().GetComponent<AssetBase>().assetID);
 
         Run("click Ready");
@@ -32,7 +32,7 @@ public class RaceTests : GameTest {
     [Fact]
     public void KeysWheelButtonsAndTiltDriveThePlayersCar() {
         Run("tilt 0.3", "click OfflineDrift", "click Ready");
-        Engine engine = PlayerCar().GetComponent<Engine>();
+        Engine engine = Commands.PlayerCar().GetComponent<Engine>();
         Assert.Equal(0f, engine.steer);
         Run("tilt 0.5");
         Assert.Equal(0.2f, engine.steer, 3);
@@ -52,21 +52,21 @@ public class RaceTests : GameTest {
         Commands.Find("ClientController").SendMessage("ManuelGear", 3);
         Assert.Equal(3, engine.gear);
 
-        PlayerCar().transform.rotation = Quaternion.Euler(0, 90, 40);
-        PlayerCar().rigidbody.velocity = new Vector3(3, 0, 3);
+        Commands.PlayerCar().transform.rotation = Quaternion.Euler(0, 90, 40);
+        Commands.PlayerCar().rigidbody.velocity = new Vector3(3, 0, 3);
         Run("key R down");
-        Assert.Equal(Vector3.zero, PlayerCar().rigidbody.velocity);
-        Assert.Equal(0f, PlayerCar().transform.rotation.eulerAngles.z, 2);
+        Assert.Equal(Vector3.zero, Commands.PlayerCar().rigidbody.velocity);
+        Assert.Equal(0f, Commands.PlayerCar().transform.rotation.eulerAngles.z, 2);
 
         Run("click ClientController Horn");
-        Assert.True(PlayerCar().GetComponentInChildren<SoundBuilder>().soundSource[(int)SoundType.Horn].isPlaying);
+        Assert.True(Commands.PlayerCar().GetComponentInChildren<SoundBuilder>().soundSource[(int)SoundType.Horn].isPlaying);
     }
 
     [Fact]
     public void NitrousIsSpentOverTimeWithItsNeedleAndLights() {
         StartRace();
-        Engine engine = PlayerCar().GetComponent<Engine>();
-        GameObject lights = PlayerCar().GetComponentInChildren<BodyBuilder>().nosLights;
+        Engine engine = Commands.PlayerCar().GetComponent<Engine>();
+        GameObject lights = Commands.PlayerCar().GetComponentInChildren<BodyBuilder>().nosLights;
         Commands.Find("ClientController").SendMessage("NOSButton", 1f);
         Assert.Equal(1f, engine.nos);
         Assert.True(lights.activeSelf);
@@ -98,7 +98,7 @@ public class RaceTests : GameTest {
 
         long total = Mathf.CeilToInt(MnControlUI.ins.totalDriftBonus);
         Run("slide-car 20 20");
-        PlayerCar().GetComponentInChildren<BodyCollider>().SendMessage("OnCollisionEnter", new Collision());
+        Commands.PlayerCar().GetComponentInChildren<BodyCollider>().SendMessage("OnCollisionEnter", new Collision());
         Assert.Equal("CRASH!!", Text("DriftEnd"));
         Assert.Equal(total, MnControlUI.ins.totalDriftBonus);
         Run("click Pause", "click QuitRace");
@@ -110,13 +110,13 @@ public class RaceTests : GameTest {
         StartRace();
         Run("slide-car 0 10", "click Pause");
         Assert.True(Commands.Find("PauseMenu").activeSelf);
-        Assert.True(PlayerCar().rigidbody.isKinematic);
+        Assert.True(Commands.PlayerCar().rigidbody.isKinematic);
         float counter = MnRace.ins.counter;
         Run("wait 1");
         Assert.Equal(counter, MnRace.ins.counter);
         Run("click Resume");
-        Assert.False(PlayerCar().rigidbody.isKinematic);
-        Assert.Equal(new Vector3(0, 0, 10), PlayerCar().rigidbody.velocity);
+        Assert.False(Commands.PlayerCar().rigidbody.isKinematic);
+        Assert.Equal(new Vector3(0, 0, 10), Commands.PlayerCar().rigidbody.velocity);
 
         Run("click Pause", "click Restart");
         Assert.Equal(2, Application.loadedLevel);
@@ -136,15 +136,15 @@ public class RaceTests : GameTest {
 
         StPlayer.slot3.stats = new byte[] { 20, 0 };
         Run("click GarageBack", "click OfflineDrift");
-        Engine engine = PlayerCar().GetComponent<Engine>();
+        Engine engine = Commands.PlayerCar().GetComponent<Engine>();
         Assert.True(engine.enabled);
         Assert.True(engine.autoGear);
         Assert.Equal(600f, engine.maxTorque);
         Assert.Equal(60f, engine.maxSpeed, 3);
         Assert.Equal(0.9f, engine.wheels[0].wheelCollider.sidewaysFriction.stiffness);
         Assert.Equal(0.6f, engine.wheels[3].GetComponent<WheelFriction>().gripForce);
-        Assert.Equal(new Vector3(0, -0.3f, 0.1f), PlayerCar().rigidbody.centerOfMass);
-        Rigidbody shell = PlayerCar().GetComponentInChildren<BodyCollider>().rigidbody;
+        Assert.Equal(new Vector3(0, -0.3f, 0.1f), Commands.PlayerCar().rigidbody.centerOfMass);
+        Rigidbody shell = Commands.PlayerCar().GetComponentInChildren<BodyCollider>().rigidbody;
         Assert.Equal(RigidbodyConstraints.FreezeAll, shell.constraints);
         Assert.False(shell.useGravity);
 
