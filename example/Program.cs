@@ -16,7 +16,7 @@ public static class Program {
         Application.persistentDataPath = Environment.GetEnvironmentVariable("SAVE_DIR") ?? "save";
         Scenes.Register();
         Scenes.Start();
-        Console.WriteLine("Ready. Commands: show, click OBJECT [METHOD [ARG]], drag OBJECT DX, slide OBJECT VALUE, key KEYCODE down|up, tilt X, wait SECONDS, slide-car VX VZ, bump, invite VARIANT AUTO, peer HEX, quit");
+        Console.WriteLine("Ready. Commands: show, click OBJECT [METHOD [ARG]], drag OBJECT DX, slide OBJECT VALUE|ITEM, key KEYCODE down|up, tilt X, wait SECONDS, slide-car VX VZ, bump, invite VARIANT AUTO, peer HEX, quit");
         string line;
         while (!Host.hasQuit && (line = Console.ReadLine()) != null) {
             try {
@@ -54,7 +54,14 @@ public static class Commands {
                 Find(args[1]).SendMessage("OnDrag", new Vector2(Number(args[2]), 0));
                 break;
             case "slide":
-                UISlider slider = Find(args[1]).GetComponent<UISlider>();
+                GameObject slid = Find(args[1]);
+                UIPopupList list = slid.GetComponent<UIPopupList>();
+                if (list) {
+                    list.value = string.Join(" ", args.Skip(2));
+                    EventDelegate.Execute(list.onChange);
+                    break;
+                }
+                UISlider slider = slid.GetComponent<UISlider>();
                 slider.value = Number(args[2]);
                 EventDelegate.Execute(slider.onChange);
                 break;
@@ -122,11 +129,14 @@ public static class Commands {
     }
 
     /// <summary>
-    /// Without a method: NGUI's click on the object. With one: SendMessage, the argument converted
-    /// to the parameter's type.
+    /// Without a method: NGUI's click on the object, which must be shown. With one: SendMessage, the
+    /// argument converted to the parameter's type.
     /// </summary>
     static void Click(GameObject go, string method, string arg) {
         if (method == null) {
+            if (!go.activeInHierarchy) {
+                throw new ArgumentException(go.name + " is not shown");
+            }
             go.SendMessage("OnClick");
             return;
         }

@@ -4,6 +4,7 @@ public class LevelStart : MonoBehaviour {
 
 	void Start () {
 		MnSettings.ins.ShowInterstitial();
+		MnSettings.ins.ToggleBanner(false);
 	}
 
 	public void OnDisable(){

@@ -26,11 +26,14 @@ public class MnLobbyUI : MonoBehaviour {
 	}
 
     /// <summary>
-    /// The save is loaded before the UI and stats read it.
+    /// The save is loaded before the UI, stats and ads read it; every way back here leaves any room.
     /// </summary>
     void Start() {
         mainMenu.SetActive(true);
         StSaveLoad.Load((byte)SaveType.Local_All, false);
+        MnSettings.ins.LoadAd();
+        MnSettings.ins.ToggleBanner(true);
+        MnGoogleMulti.ins.LeaveRoom();
 
         StUpdateUI.UpdateUI();
         StPlayerAsset.GetTotalStats();

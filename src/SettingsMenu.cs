@@ -31,6 +31,7 @@ public class SettingsMenu : MonoBehaviour {
 
     public void SaveSettings () {
         StSaveLoad.Save(Slot.Data,true);
+        MnSettings.ins.LoadAd();
     }
 
 }

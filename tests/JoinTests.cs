@@ -24,4 +24,31 @@ public class JoinTests : GameTest {
         Assert.Equal("CONGRATULATIONS\nLEVEL 2\nSTAT +1", Text("PopupText"));
         Assert.Equal("60Exp", Text("RewardExp"));
     }
+
+    [Fact]
+    public void LeavingAnOnlineRaceByItsMenuLeavesTheRoomSoTheNextDriftHasItsBot() {
+        Run("click Login", "click QuickGame", "click Menu");
+        Assert.False(StGoogleMulti.isInRoom);
+        Assert.False(MnGame.ins.isOnlineRace);
+        Run("click OfflineDrift");
+        Assert.Equal("", Text("MainLabel"));
+        Assert.True(MnLevel.ins.avatarObject[0] && MnLevel.ins.avatarObject[1]);
+        Assert.True(MnLevel.ins.avatarController[1 - StGoogleMulti.myNetworkOrder].GetComponent<BotControl>().enabled);
+    }
+
+    [Fact]
+    public void TheSavedAdIsLoadedAndABannerShowsInTheLobbyOnly() {
+        Run("click OfflineDrift");
+        string text = log.ToString();
+        Assert.InRange(text.IndexOf("AdMob: load interstitial"), 0, text.IndexOf("AdMob: show interstitial"));
+
+        Run("click Menu", "click SettingsButton", "slide AdsList Banner", "click SaveSettings");
+        Assert.Contains("AdMob: load banner", log.ToString());
+        log.GetStringBuilder().Clear();
+        Run("click SettingsBack", "click OfflineDrift");
+        Assert.Contains("AdMob: hide banner", log.ToString());
+        Assert.DoesNotContain("AdMob: show interstitial", log.ToString());
+        Run("click Menu");
+        Assert.Contains("AdMob: show banner", log.ToString());
+    }
 }

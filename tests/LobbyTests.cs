@@ -51,6 +51,7 @@ public class LobbyTests : GameTest {
         Run("click GarageButton", "click MUSCLE", "click SelectButton", "click Rent7");
         Assert.Contains("600#$", Text("PopupText"));
         Run("click Accept");
+        Assert.Equal("Accept is not shown", Assert.Throws<System.ArgumentException>(() => Run("click Accept")).Message);
         Assert.Equal(1400, StPlayer.GetCredits(CreditType.Money));
         Assert.Equal(10080, StPlayer.slot1.rTable.Get(0).Get(0).GetValue(1));
         Assert.Equal("7 DAYS", Text("SelectButton"));
@@ -117,13 +118,10 @@ public class LobbyTests : GameTest {
     public void SettingsReadChangeAndSaveTheAdType() {
         Run("click SettingsButton");
         Assert.Equal("Race End", Commands.Find("AdsList").GetComponent<UIPopupList>().value);
-        Run("click Settings SetAds Banner", "click SaveSettings");
+        Run("slide AdsList Banner", "click SaveSettings");
         StPlayer.slot0 = new Slot0();
         StSaveLoad.Load(Slot.Data, false);
         Assert.Equal(AdType.Banner, StPlayer.slot0.ad);
-
-        Run("click SettingsBack", "click OfflineDrift");
-        Assert.DoesNotContain("AdMob", log.ToString());
     }
 
     [Fact]
