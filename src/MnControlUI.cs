@@ -20,7 +20,7 @@ public class MnControlUI : MonoBehaviour {
     public UILabel driftBonusLabel;
     public UILabel multiLabel;
 
-    bool multiUp;
+    bool multiUp = true;
     byte driftMulti;
     public float totalDriftBonus;
     public float curTotalDriftBonus;

@@ -63,7 +63,7 @@ public class MnLevel : MonoBehaviour {
 		statsPack.subID = 2;
 		statsPack.senderOrder = netOrder;
 		byte[] totalStats = (byte[])StPlayer.slot3.stats.Clone();
-		ArrayExtensionsH.SumArray(ref totalStats, StPlayerAsset.totalStats);
+		ArrayExtensionsH.SumArray(ref totalStats, StPlayerAsset.GetTotalStats());
 		statsPack.data = totalStats.ToList();
 		return statsPack;
 	}

@@ -29,6 +29,7 @@ public class MnPlayer : MonoBehaviour {
 			// randomize colors
 	        if(botSlot6.colors.Length==0) ArrayExtensions.Set(ref botSlot6.colors, Enum.GetValues(typeof(BodyType)).Length, null);
 			for(byte i=0; i<botSlot6.colors.Length; i++){
+				if(botSlot6.colors[i]==null) botSlot6.colors[i] = new MetalColor();
 				botSlot6.colors[i].Randomize();	
 			}
 			botCounter = 1;

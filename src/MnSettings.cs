@@ -26,7 +26,7 @@ public class MnSettings : MonoBehaviour {
 	}
 
 	public void ToggleBanner(bool show){
-		if(StPlayer.slot0.ad == AdType.Banner){
+		if(StPlayer.slot0.ad == AdType.Banner || !show){
 			StAdmob.ToggleBanner(show);
 		}
 	}

@@ -33,7 +33,7 @@ public class MnSync : MonoBehaviour {
     }
 
     public void GetTimerSync(FloatPack pack) {
-        if (MnRace.ins.counter > pack.data[0]){
+        if (MnRace.ins.timerType == TimerType.StartTimer && MnRace.ins.counter > pack.data[0]){
             MnRace.ins.counter = pack.data[0];
         }
     }
@@ -51,6 +51,7 @@ public class MnSync : MonoBehaviour {
     }
     
     public void GetPosSync(FloatPack pack) {
+        if (!StOnlineControls.HasAvatar(pack.senderOrder)) return;
         MnLevel.ins.avatarObject[pack.senderOrder].GetComponent<TransformSync>().Sync(pack);
     } 
 

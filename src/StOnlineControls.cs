@@ -52,7 +52,7 @@ public static class StOnlineControls
 
     // ONLINE
 
-    static bool HasAvatar(int order)
+    public static bool HasAvatar(int order)
     {
         // Received packs carry a sender order from the network, so the slot is range- and
         // null-checked before use.

@@ -3,12 +3,14 @@ using Xunit;
 public class JoinTests : GameTest {
 
     [Fact]
-    public void AMechanicalPartShowsItsBonusLabels() {
+    public void AMechanicalPartShowsItsBonusAndTheNextRaceGetsIt() {
         Run("click GarageButton", "click MUSCLE");
         Assert.Equal("10", Text("SpeedBonus"));
         Assert.Equal("20", Text("TorqueBonus"));
         Run("click COUPE");
         Assert.Equal("0", Text("SpeedBonus"));
+        Run("click MUSCLE", "click SelectButton", "click Rent7", "click Accept", "click GarageBack", "click OfflineDrift");
+        Assert.Equal(600 * 1.2f, Commands.PlayerCar().GetComponent<Engine>().baseMaxTorque, 3);
     }
 
     [Fact]
@@ -50,5 +52,9 @@ public class JoinTests : GameTest {
         Assert.DoesNotContain("AdMob: show interstitial", log.ToString());
         Run("click Menu");
         Assert.Contains("AdMob: show banner", log.ToString());
+        Run("click SettingsButton", "slide AdsList Race End", "click SaveSettings", "click SettingsBack");
+        log.GetStringBuilder().Clear();
+        Run("click OfflineDrift");
+        Assert.Contains("AdMob: hide banner", log.ToString());
     }
 }

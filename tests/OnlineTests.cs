@@ -78,6 +78,7 @@ public class OnlineTests : GameTest {
         Assert.Equal(1, StGoogleMulti.myNetworkOrder);
         Assert.Equal(2, Application.loadedLevel);
         Assert.True(MnLevel.ins.avatarController[1].isMine);
+        Peer(Floats(PackID.SubSyncPack, (byte)SubSyncPack.PosSync, 8f, 5f));
     }
 
     [Fact]
@@ -103,6 +104,8 @@ public class OnlineTests : GameTest {
         Assert.True(MnRace.ins.counter <= 3f);
         Run("wait 3.1");
         Assert.True(MnRace.ins.isRacing);
+        Peer(Floats(PackID.SubSyncPack, (byte)SubSyncPack.TimerSync, 0.1f));
+        Assert.True(MnRace.ins.counter > 20f);
         Assert.Contains(sent, d => d[1] == (byte)PackID.SubSyncPack && d[2] == (byte)SubSyncPack.PosSync);
 
         Peer(Floats(PackID.SubSyncPack, (byte)SubSyncPack.PosSync, opponent.transform.position.z + 8f, 5f));

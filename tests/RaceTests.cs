@@ -6,6 +6,7 @@ public class RaceTests : GameTest {
 
     [Fact]
     public void OfflineDriftRaceGoesFromReadyThroughWarmUpToTheBoard() {
+        MnPlayer.ins.botSlot6.colors = new MetalColor[0];
         Run("click OfflineDrift");
         Assert.Equal(2, Application.loadedLevel);
         Assert.Contains("AdMob: show interstitial", log.ToString());
@@ -83,9 +84,7 @@ public class RaceTests : GameTest {
 
     [Fact]
     public void SlidingBuildsAComboThatAPauseClosesAndABumpCrashes() {
-        Run("click Login");
-        StartRace();
-        Run("slide-car 20 20", "wait 1");
+        Run("click Login", "click OfflineDrift", "click Ready", "slide-car 20 20", "wait 8");
         Assert.Equal("x1", Text("Multiplier"));
         float firstSlide = MnControlUI.ins.curTotalDriftBonus;
         Run("slide-car 0 20", "slide-car 20 20");
