@@ -1,8 +1,12 @@
+using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 /// <summary>
 /// Object graphs to bytes and back with BinaryFormatter, so the slots' ISerializable code runs.
+/// Slot bytes also come from a room's opponent, so reading builds only the game's and the
+/// engine's own types.
 /// </summary>
 public static class StSerializer
 {
@@ -15,6 +19,19 @@ public static class StSerializer
 
     public static object DeserializeObj(byte[] data)
     {
-        return new BinaryFormatter().Deserialize(new MemoryStream(data));
+        BinaryFormatter formatter = new BinaryFormatter();
+        formatter.Binder = new GameTypes();
+        return formatter.Deserialize(new MemoryStream(data));
+    }
+
+    class GameTypes : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || (type.Assembly != typeof(StSerializer).Assembly && type.Assembly != typeof(UnityEngine.Color).Assembly))
+                throw new SerializationException("Not a game type: " + typeName);
+            return type;
+        }
     }
 }
